@@ -1,0 +1,38 @@
+using TelreRo.TrainingManager.DAL;
+using TelreRo.Common.DAL;
+
+
+namespace TelreRo.TrainingManager.BLL
+{
+	/// <summary>
+	/// Summary description for RequiredCoursesJobs.
+	/// </summary>
+	public class RequiredCoursesJobs : _REQUIREDCOURSES_BYJOBROLE
+	{
+		public RequiredCoursesJobs()
+		{
+			this.ConnectionString = TelreRoDatabase.ConnectionString;
+		}
+
+		/// <summary>
+		/// Converts each column in the dataview to the local time zone.
+		/// </summary>
+		public void ConvertUTCToLocalTime()
+		{
+			if (this.RowCount == 0)
+			{
+				// no data
+				return;
+			}
+
+			this.Rewind();
+
+			do
+			{
+				this.DATECREATED = this.DATECREATED.ToLocalTime();
+				this.DATEUPDATED = this.DATEUPDATED.ToLocalTime();
+			}
+			while (MoveNext());
+		}
+	}
+}
