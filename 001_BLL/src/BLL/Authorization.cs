@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using TelreRo.Common.Forms;
-using TelreRo.Common.Security;
-using TelreRo.Common.Utilities;
 using TelreRo.TrainingManager.DAL;
 using MyGeneration.dOOdads;
 

@@ -21,7 +21,7 @@ namespace TelreRo.TrainingManager.BLL
         private Hashtable personnelHashTable;
         private Hashtable courseCategoryHashTable;
         private bool customColumnsAdded;
-        private Exemptions courseExemptions;
+        private ExemptTraining courseExemptions;
         private CompletedTraining completedTraining;
         private ExemptTraining exemptTraining;
         private DateTime exemptDate;
@@ -372,7 +372,7 @@ namespace TelreRo.TrainingManager.BLL
 
         private void loadCourseExemptions()
         {
-            this.courseExemptions = new Exemptions();
+            this.courseExemptions = new ExemptTraining();
             this.courseExemptions.LoadAll();
         }
 

@@ -280,7 +280,7 @@ namespace TelreRo.TrainingManager.BLL
               string tableName = s.DataRow[0].ToString().Trim();
                //time how long it takes
               DateTime start = DateTime.Now;
-              int count = SchemaVersion.RunSqlCommand("SELECT COUNT(*) FROM \"" + tableName + "\"");
+              int count = RunSqlCommand("SELECT COUNT(*) FROM \"" + tableName + "\"");
               DateTime end = DateTime.Now;
               TimeSpan span = end - start;
               int duration = (Int32)span.TotalMilliseconds;
