@@ -397,12 +397,12 @@ INSERT INTO "PickList" ("PickListID", "PickListType_ID", "PickListValue") VALUES
 INSERT INTO "PickList" ("PickListID", "PickListType_ID", "PickListValue") VALUES (17, 5, 'Training Room');
 INSERT INTO "PickList" ("PickListID", "PickListType_ID", "PickListValue") VALUES (20, 6, 'System Administrator');
 INSERT INTO "PickList" ("PickListID", "PickListType_ID", "PickListValue") VALUES (21, 6, 'Training Records Administrator');
-INSERT INTO "PersonnelGroups" ("PersonnelGroupID", "PersonnelGroupName") VALUES (-1, 'All Groups');
+INSERT INTO "PersonnelGroups" ("PersonnelGroupID", "PersonnelGroupName", "TransactionID") VALUES (-1, 'All Groups', 0);
 INSERT INTO "CourseCategory" ("CourseCategoryID", "CourseCategoryName") VALUES (-1, 'All Categories');
 INSERT INTO "SchemaVersion" ("SchemaVersion") VALUES (7);
 INSERT INTO CONTEXTVALUES (CONTEXTSCOPE, VARIABLENAME, VARIABLEVALUE) VALUES ('GLOBAL', 'AUDIT_TRAIL', 'ON');
 INSERT INTO "Personnel" ("FirstName", "LastName", "PersonnelBarcode", LOGINNAME, "PersonnelGroup_ID")
   VALUES ('System', 'Administrator', 'ADMIN', 'admin', -1);
-INSERT INTO "PersonnelSystemRoles" ("Personnel_ID", "SystemRole_ID")
-  SELECT "PersonnelID", 20 FROM "Personnel" WHERE LOGINNAME = 'admin';
+INSERT INTO "PersonnelSystemRoles" ("Personnel_ID", "SystemRole_ID", "TransactionID")
+  SELECT "PersonnelID", 20, 0 FROM "Personnel" WHERE LOGINNAME = 'admin';
 COMMIT;
