@@ -23,10 +23,14 @@ namespace TrainingManager.Tests
 		/// </summary>
 		public static void LogInAdmin()
 		{
+			if (admin == null)
+			{
+				admin = new TrainingManagerUser("admin");
+			}
 			Personnel.CurrentUser = admin;
 		}
 
-		private static TrainingManagerUser admin = new TrainingManagerUser("admin");
+		private static TrainingManagerUser admin;
 
 		/// <summary>
 		/// Adds a person in the group with the system role (none when 0) and logs it in.
