@@ -340,63 +340,52 @@ namespace MyGeneration.dOOdads
 			}
 		}
 
-		private FbCommand savingCommand(string sql, ArrayList values)
-		{
-			return createCommand(sql, values, null, null);
-		}
-
 		protected virtual IDbCommand GetInsertCommand()
 		{
+			TableInfo info = tableInfo();
+			ArrayList values = new ArrayList();
+			string columns = string.Empty, parameters = string.Empty;
+			foreach (string column in info.Columns)
 			{
-				TableInfo info = tableInfo();
-				ArrayList values = new ArrayList();
-				string columns = string.Empty, parameters = string.Empty;
-				foreach (string column in info.Columns)
+				if (_dataTable.Columns.Contains(column) && !_savingRow.IsNull(column))
 				{
-					if (_dataTable.Columns.Contains(column) && !_savingRow.IsNull(column))
-					{
-						columns += (values.Count == 0 ? "\"" : ", \"") + column + "\"";
-						parameters += (values.Count == 0 ? "@p" : ", @p") + values.Count;
-						values.Add(_savingRow[column]);
-					}
+					columns += (values.Count == 0 ? "\"" : ", \"") + column + "\"";
+					parameters += (values.Count == 0 ? "@p" : ", @p") + values.Count;
+					values.Add(_savingRow[column]);
 				}
-				return savingCommand("INSERT INTO \"" + QuerySource + "\" (" + columns + ") VALUES (" + parameters
-					+ ") RETURNING \"" + info.Key + "\"", values);
 			}
+			return createCommand("INSERT INTO \"" + QuerySource + "\" (" + columns + ") VALUES (" + parameters
+				+ ") RETURNING \"" + info.Key + "\"", values, null, null);
 		}
 
 		protected virtual IDbCommand GetUpdateCommand()
 		{
+			TableInfo info = tableInfo();
+			ArrayList values = new ArrayList();
+			string set = string.Empty;
+			foreach (string column in info.Columns)
 			{
-				TableInfo info = tableInfo();
-				ArrayList values = new ArrayList();
-				string set = string.Empty;
-				foreach (string column in info.Columns)
+				if (_dataTable.Columns.Contains(column)
+					&& !_savingRow[column, DataRowVersion.Original].Equals(_savingRow[column, DataRowVersion.Current]))
 				{
-					if (_dataTable.Columns.Contains(column)
-						&& !_savingRow[column, DataRowVersion.Original].Equals(_savingRow[column, DataRowVersion.Current]))
-					{
-						set += (values.Count == 0 ? "\"" : ", \"") + column + "\" = @p" + values.Count;
-						values.Add(_savingRow[column]);
-					}
+					set += (values.Count == 0 ? "\"" : ", \"") + column + "\" = @p" + values.Count;
+					values.Add(_savingRow[column]);
 				}
-				if (values.Count == 0)
-				{
-					return savingCommand("SELECT NULL FROM RDB$DATABASE", values);
-				}
-				values.Add(_savingRow[info.Key, DataRowVersion.Original]);
-				return savingCommand("UPDATE \"" + QuerySource + "\" SET " + set + " WHERE \"" + info.Key + "\" = @p" + (values.Count - 1), values);
 			}
+			if (values.Count == 0)
+			{
+				// nothing changed: a statement that writes nothing
+				return createCommand("SELECT NULL FROM RDB$DATABASE", values, null, null);
+			}
+			values.Add(_savingRow[info.Key, DataRowVersion.Original]);
+			return createCommand("UPDATE \"" + QuerySource + "\" SET " + set + " WHERE \"" + info.Key + "\" = @p" + (values.Count - 1), values, null, null);
 		}
 
 		protected virtual IDbCommand GetDeleteCommand()
 		{
-			{
-				TableInfo info = tableInfo();
-				ArrayList values = new ArrayList();
-				values.Add(_savingRow[info.Key, DataRowVersion.Original]);
-				return savingCommand("DELETE FROM \"" + QuerySource + "\" WHERE \"" + info.Key + "\" = @p0", values);
-			}
+			TableInfo info = tableInfo();
+			return createCommand("DELETE FROM \"" + QuerySource + "\" WHERE \"" + info.Key + "\" = @p0",
+				new object[] { _savingRow[info.Key, DataRowVersion.Original] }, null, null);
 		}
 		#endregion
 	}

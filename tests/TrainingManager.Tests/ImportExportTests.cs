@@ -79,9 +79,12 @@ namespace TrainingManager.Tests
 			importer.RecordSkipped += (s, e) => events += "R";
 			importer.FieldSkipped += (s, e) => events += "F";
 			importer.ImportCompleted += (s, e) => events += "C";
+			EventHandler onSaved = (s, e) => events += "saved";
+			Courses.CourseSaved += onSaved;
 			Assert.True(importer.CheckSourceFile());
 			importer.BeginImporting();
-			Assert.Equal("SIFIRIC", events);
+			Courses.CourseSaved -= onSaved;
+			Assert.Equal("SIFIRICsaved", events);
 			Assert.Contains("Nobody Known", File.ReadAllText(CourseImporter.ImportErrorLog));
 
 			Courses courses = new Courses();
