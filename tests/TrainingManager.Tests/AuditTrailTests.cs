@@ -14,7 +14,7 @@ namespace TrainingManager.Tests
 		/// <summary>
 		/// Counts the audit trail entries of the transaction that carry the user's login.
 		/// </summary>
-		public static int EntriesOf(int transactionID, string login)
+		internal static int EntriesOf(int transactionID, string login)
 		{
 			return SchemaVersion.RunSqlCommand("SELECT COUNT(*) FROM AUDITTRAILLOG WHERE TRANSACTIONID = "
 				+ transactionID + " AND APPUSERLOGIN = '" + login + "' AND SOURCE IS NOT NULL");

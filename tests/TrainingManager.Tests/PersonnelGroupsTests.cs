@@ -14,7 +14,7 @@ namespace TrainingManager.Tests
 			TestDatabase.LogInAdmin();
 		}
 
-		public static PersonnelGroups NewGroup(string name, int parentID)
+		internal static PersonnelGroups NewGroup(string name, int parentID)
 		{
 			PersonnelGroups group = new PersonnelGroups();
 			group.AddNew();

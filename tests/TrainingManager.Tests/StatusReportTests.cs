@@ -20,7 +20,7 @@ namespace TrainingManager.Tests
 		/// <summary>
 		/// Makes the course required of the job role.
 		/// </summary>
-		public static void Require(int jobRole, int course, int type, int unit, int value, string initialType, DateTime? dueDate, int grace = 0)
+		internal static void Require(int jobRole, int course, int type, int unit, int value, string initialType, DateTime? dueDate, int grace = 0)
 		{
 			SchemaVersion.RunSqlCommand("INSERT INTO \"TrainingTemplateItems\" (\"JobRole_ID\", \"Course_ID\", \"RecertificationRequirement_ID\","
 				+ " \"RecertificationUnit_ID\", \"RecertificationValue\", \"InitialType\", \"InitialDueDate\", \"GracePeriodFromHireDate\") VALUES ("
