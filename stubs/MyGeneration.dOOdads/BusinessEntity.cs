@@ -80,7 +80,7 @@ namespace MyGeneration.dOOdads
 			_position = 0;
 		}
 
-		protected internal void SetDataTable(DataTable table)
+		private void SetDataTable(DataTable table)
 		{
 			_dataTable = table;
 			setView(string.Empty, string.Empty);

@@ -11,7 +11,6 @@ namespace TelreRo.Common.Csv
 	/// </summary>
 	public class CachedCsvReader
 	{
-		private readonly string[] headers;
 		private readonly List<string[]> records = new List<string[]>();
 		private int current = -1;
 
@@ -23,12 +22,7 @@ namespace TelreRo.Common.Csv
 			Parse(File.ReadAllText(path), records);
 			if (hasHeaders && records.Count > 0)
 			{
-				headers = records[0];
 				records.RemoveAt(0);
-			}
-			else
-			{
-				headers = new string[0];
 			}
 		}
 
@@ -95,14 +89,6 @@ namespace TelreRo.Common.Csv
 		}
 
 		/// <summary>
-		/// The header names, or an empty array when the file has none.
-		/// </summary>
-		public string[] GetFieldHeaders()
-		{
-			return headers;
-		}
-
-		/// <summary>
 		/// Positions the reader before the first data record.
 		/// </summary>
 		public void MoveToStart()
@@ -129,12 +115,7 @@ namespace TelreRo.Common.Csv
 		{
 			get
 			{
-				if (current < 0 || current >= records.Count)
-				{
-					return string.Empty;
-				}
-				string[] record = records[current];
-				return field >= 0 && field < record.Length ? record[field] : string.Empty;
+				return current < 0 || current >= records.Count ? string.Empty : fieldOf(records[current], field);
 			}
 		}
 
@@ -146,13 +127,18 @@ namespace TelreRo.Common.Csv
 			ArrayList values = new ArrayList();
 			foreach (string[] record in records)
 			{
-				string value = field >= 0 && field < record.Length ? record[field] : string.Empty;
+				string value = fieldOf(record, field);
 				if (!values.Contains(value))
 				{
 					values.Add(value);
 				}
 			}
 			return values;
+		}
+
+		private static string fieldOf(string[] record, int field)
+		{
+			return field >= 0 && field < record.Length ? record[field] : string.Empty;
 		}
 	}
 }
