@@ -1,8 +1,10 @@
 // A small stand-in for the maker's TelreRo.Common library, written from its callers in Training Manager's BLL.
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
-using System.Text;
+using CsvHelper;
+using CsvHelper.Configuration;
 
 namespace TelreRo.Common.Csv
 {
@@ -19,72 +21,17 @@ namespace TelreRo.Common.Csv
 		/// </summary>
 		public CachedCsvReader(string path, bool hasHeaders)
 		{
-			Parse(File.ReadAllText(path), records);
+			using (StreamReader reader = new StreamReader(path))
+			using (CsvParser parser = new CsvParser(reader, new CsvConfiguration(CultureInfo.InvariantCulture) { TrimOptions = TrimOptions.Trim }))
+			{
+				while (parser.Read())
+				{
+					records.Add(parser.Record);
+				}
+			}
 			if (hasHeaders && records.Count > 0)
 			{
 				records.RemoveAt(0);
-			}
-		}
-
-		/// <summary>
-		/// Splits CSV text into records: comma-delimited, fields in double quotes may hold
-		/// commas, doubled quotes and line breaks, blank lines are skipped and fields trimmed.
-		/// </summary>
-		private static void Parse(string text, List<string[]> into)
-		{
-			List<string> fields = new List<string>();
-			StringBuilder field = new StringBuilder();
-			bool inQuotes = false;
-			bool hasQuotes = false;
-			for (int i = 0; i <= text.Length; i++)
-			{
-				char c = i < text.Length ? text[i] : '\n';
-				if (inQuotes && i < text.Length)
-				{
-					if (c != '"')
-					{
-						field.Append(c);
-					}
-					else if (i + 1 < text.Length && text[i + 1] == '"')
-					{
-						field.Append('"');
-						i++;
-					}
-					else
-					{
-						inQuotes = false;
-					}
-				}
-				else if (c == '"' && field.ToString().Trim().Length == 0)
-				{
-					field.Length = 0;
-					inQuotes = true;
-					hasQuotes = true;
-				}
-				else if (c == ',')
-				{
-					fields.Add(field.ToString().Trim());
-					field.Length = 0;
-				}
-				else if (c == '\r' || c == '\n')
-				{
-					if (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n')
-					{
-						i++;
-					}
-					fields.Add(field.ToString().Trim());
-					field.Length = 0;
-					if (hasQuotes || fields.Count > 1 || fields[0].Length > 0)
-					{
-						into.Add(fields.ToArray());
-					}
-					fields.Clear();
-					hasQuotes = false;
-				}
-				else
-				{
-					field.Append(c);
-				}
 			}
 		}
 
