@@ -1,4 +1,5 @@
 using System;
+using MyGeneration.dOOdads;
 using TelreRo.TrainingManager.BLL;
 using Xunit;
 
@@ -18,6 +19,22 @@ namespace TrainingManager.Tests
 		{
 			return SchemaVersion.RunSqlCommand("SELECT COUNT(*) FROM AUDITTRAILLOG WHERE TRANSACTIONID = "
 				+ transactionID + " AND APPUSERLOGIN = '" + login + "' AND SOURCE IS NOT NULL");
+		}
+
+		/// <summary>
+		/// Adds a row, then deletes it and adds another in one Save: the added row gets a transaction
+		/// of its own, and the entries of both transactions get the user's details.
+		/// </summary>
+		internal static void ReplaceInOneSave(BusinessEntity entity, params object[] columnsAndValues)
+		{
+			TestDatabase.Add(entity, columnsAndValues);
+			int deleted = Convert.ToInt32(entity.DataRow["TransactionID"]);
+			entity.MarkAsDeleted();
+			TestDatabase.Add(entity, columnsAndValues);
+			int added = Convert.ToInt32(entity.DataRow["TransactionID"]);
+			Assert.NotEqual(deleted, added);
+			Assert.Equal(1, EntriesOf(added, "admin"));
+			Assert.Equal(2, EntriesOf(deleted, "admin"));
 		}
 
 		[Fact]

@@ -57,6 +57,7 @@ namespace TrainingManager.Tests
 				role.Save();
 				Assert.False(user.IsTrainingRecordsAdministrator);
 				Assert.Equal(2, changes);
+				AuditTrailTests.ReplaceInOneSave(new PersonnelSystemRoles(), "Personnel_ID", user.PersonnelID, "SystemRole_ID", SystemRole.ID.TrainingRecordsAdministrator);
 			}
 			finally
 			{

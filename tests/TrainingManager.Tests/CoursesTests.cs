@@ -25,6 +25,7 @@ namespace TrainingManager.Tests
 		[Fact]
 		public void CourseVersionsAreAddedWithDefaultsAndExpireBeforeTheNextRetraining()
 		{
+			AuditTrailTests.ReplaceInOneSave(new Courses(), "CourseTitle", TestDatabase.Unique("Boilers"));
 			int course = TestDatabase.Add(new Courses(), "CourseTitle", TestDatabase.Unique("Welding"));
 			CourseVersionHistory version = new CourseVersionHistory();
 			version.AddNew();

@@ -102,7 +102,8 @@ namespace TrainingManager.Tests
 				+ courses.CourseID + " AND \"CourseVersion\" = 2 AND \"EffectiveDate\" = '2026-01-15' AND \"DocumentTitle\" = 'LOTO Manual'"));
 
 			File.WriteAllText(csv, "Number,Title,Trainer,Version,Effective,Document,Category\n"
-				+ "N1" + tag + ",Lockout Tagout " + tag + ",,2,2026-03-01,LOTO Manual B,Safety" + tag + "\n");
+				+ "N1" + tag + ",Lockout Tagout " + tag + ",,2,2026-03-01,LOTO Manual B,Safety" + tag + "\n"
+				+ "N9" + tag + ",Hand Tools " + tag + ",,1,2026-03-01,Tool Guide,Safety" + tag + "\n");
 			CourseImporter.CsvFile = new CachedCsvReader(csv, true);
 			new CourseImporter(true).BeginImporting();
 			courses.LoadAll();
@@ -111,6 +112,9 @@ namespace TrainingManager.Tests
 			Assert.Equal("Lockout Tagout " + tag, courses.CourseTitle);
 			Assert.Equal(1, SchemaVersion.RunSqlCommand("SELECT COUNT(*) FROM \"CourseVersionHistory\" WHERE \"Course_ID\" = "
 				+ courses.CourseID + " AND \"CourseVersion\" = 2 AND \"DocumentTitle\" = 'LOTO Manual B'"));
+			courses.Filter = "CourseTitle = 'Hand Tools " + tag + "'";
+			Assert.Equal(1, courses.RowCount);
+			Assert.Equal("N9" + tag, courses.CourseNumber);
 			File.Delete(csv);
 			File.Delete(CourseImporter.ImportErrorLog);
 		}

@@ -61,6 +61,7 @@ namespace TrainingManager.Tests
 				Assert.True(((Hashtable)deleted).ContainsKey(groupID));
 				Assert.Equal(0, load(groupID).RowCount);
 				Assert.Equal(2, AuditTrailTests.EntriesOf(transactionID, "admin"));
+				AuditTrailTests.ReplaceInOneSave(new PersonnelGroups(), "PersonnelGroupName", TestDatabase.Unique("Shift"), "ParentPersonnelGroup_ID", -1);
 			}
 			finally
 			{

@@ -110,6 +110,7 @@ namespace TrainingManager.Tests
 			people.Columns.Remove("JOBROLEIDS");
 			PersonnelJobFunctions.AddJobRolesColumn(people.DefaultView, "PERSONNELID", "JOBROLEIDS");
 			Assert.Equal("9", people.Rows[0]["JOBROLEIDS"]);
+			AuditTrailTests.ReplaceInOneSave(new PersonnelJobFunctions(), "Personnel_ID", person, "JobRole_ID", 11);
 
 			jobs.AddNew();
 			jobs.Personnel_ID = person;

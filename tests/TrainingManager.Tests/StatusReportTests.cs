@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using TelreRo.TrainingManager.BLL;
+using TelreRo.TrainingManager.BLL.SelectionFields;
 using Xunit;
 
 namespace TrainingManager.Tests
@@ -110,6 +111,20 @@ namespace TrainingManager.Tests
 			Assert.Equal("Current", row["STATUS"]);
 			Assert.Equal(DateTime.MaxValue, row["EXPIRATIONDATE"]);
 			Assert.Equal("Rev 2", row["COURSEDOCVERSION"]);
+
+			int early = TestDatabase.AddCourse(TestDatabase.Unique("Early"));
+			TestDatabase.AddVersion(early, 2, DateTime.Today.AddDays(-10), true);
+			TestDatabase.AddVersion(early, 3, DateTime.Today.AddDays(30), true);
+			Require(jobRole, early, 3, 0, 0, "Immediately", null);
+			TestDatabase.AddTraining(early, 1, person, 2, DateTime.Today.AddDays(-200));
+			TestDatabase.AddTraining(early, 3, person, 2, DateTime.Today.AddDays(-1));
+			Assert.Equal("Overdue", load(early)["STATUS"]);
+
+			int minor = TestDatabase.AddCourse(TestDatabase.Unique("Minor"));
+			TestDatabase.AddVersion(minor, 2, DateTime.Today.AddDays(-10), false);
+			Require(jobRole, minor, 3, 0, 0, "Immediately", null);
+			TestDatabase.AddTraining(minor, 1, person, 2, DateTime.Today.AddDays(-200));
+			Assert.Equal("Current", load(minor)["STATUS"]);
 		}
 
 		[Fact]
@@ -134,20 +149,36 @@ namespace TrainingManager.Tests
 			int course = TestDatabase.AddCourse(TestDatabase.Unique("Columns"));
 			SchemaVersion.RunSqlCommand("UPDATE \"Courses\" SET \"DefaultTrainer_ID\" = " + trainer + " WHERE \"CourseID\" = " + course);
 			Require(jobRole, course, 1, 0, 0, "Immediately", null);
+			Require(jobRole, TestDatabase.AddCourse(TestDatabase.Unique("Second")), 1, 0, 0, "Immediately", null);
 			int events = 0;
 			RequiredCoursesAllWithRequiredVersion rows = new RequiredCoursesAllWithRequiredVersion(person);
 			rows.StatusValueUpdated += (sender, e) => events++;
 			rows.UpdateForStatusReport();
 			Assert.Equal(rows.RowCount, events);
 			rows.AddCourseNameAndNumberColumn();
-			rows.AddDefaultTrainerColumn();
 			rows.AddCourseCategoryColumn();
+			rows.AddDefaultTrainerColumn();
 			rows.UpdateEmptySupervisorNames();
+			Assert.Empty(rows.DefaultView.Table.Select("DefaultTrainer IS NULL"));
 			rows.Filter = "COURSEID = " + course;
 			Assert.Equal("All Categories", rows.DataRow["CourseCategory"]);
 			Assert.EndsWith(" (" + rows.DataRow["COURSENUMBER"] + ")", rows.DataRow["CourseNameAndNumber"].ToString());
 			Assert.StartsWith("Teacher", rows.DataRow["DefaultTrainer"].ToString());
 			Assert.Equal("[None]", rows.PERSONNELSUPERVISOR);
+
+			SchemaVersion.RunSqlCommand("DELETE FROM \"CourseCategory\"");
+			try
+			{
+				CourseCategorySelectionValues categories = new CourseCategorySelectionValues();
+				categories.Load();
+				Assert.Equal(0, categories.RowCount);
+				rows.AddCourseCategoryColumn();
+				Assert.Equal("[None]", rows.DataRow["CourseCategory"]);
+			}
+			finally
+			{
+				SchemaVersion.RunSqlCommand("INSERT INTO \"CourseCategory\" (\"CourseCategoryID\", \"CourseCategoryName\") VALUES (-1, 'All Categories')");
+			}
 		}
 	}
 }

@@ -48,7 +48,8 @@ namespace TrainingManager.Tests
 		}
 
 		/// <summary>
-		/// Adds a row through the entity's own Save, column name and value pairs given; returns its key.
+		/// Adds a row through the entity's own Save, column name and value pairs given; returns the key
+		/// of the entity's first row (the added one when it holds no other).
 		/// </summary>
 		public static int Add(BusinessEntity entity, params object[] columnsAndValues)
 		{
@@ -58,6 +59,7 @@ namespace TrainingManager.Tests
 				entity.DataRow[(string)columnsAndValues[i]] = columnsAndValues[i + 1] ?? DBNull.Value;
 			}
 			entity.Save();
+			entity.Rewind();
 			return Convert.ToInt32(entity.DataRow[0]);
 		}
 

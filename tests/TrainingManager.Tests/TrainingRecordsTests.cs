@@ -20,7 +20,15 @@ namespace TrainingManager.Tests
 			TestDatabase.AddJobRole(operatorID, 9);
 			TestDatabase.AddJobRole(operatorID, 10);
 			TestDatabase.AddTraining(course, 1, operatorID, 3, DateTime.Today);
-			TestDatabase.AddTraining(course, 1, other, 2, DateTime.Today);
+			int session = TestDatabase.AddTraining(course, 1, other, 2, DateTime.Today);
+			AuditTrailTests.ReplaceInOneSave(new Transcript(), "ClassSession_ID", session, "Personnel_ID", other, "Status_ID", 1);
+			Transcript edited = new Transcript();
+			TestDatabase.Add(edited, "ClassSession_ID", session, "Personnel_ID", other, "Status_ID", 1);
+			DateTime updated = edited.DateUpdated;
+			edited.DataRow["Status_ID"] = 2;
+			edited.CompletionDate = DateTime.Today;
+			edited.Save();
+			Assert.True(edited.DateUpdated > updated);
 
 			TranscriptView transcripts = new TranscriptView();
 			transcripts.Where.STATUSVALUE.Value = 3;
@@ -99,7 +107,11 @@ namespace TrainingManager.Tests
 			Assert.False(SchemaVersion.SqlCommandReturnsResults("SELECT * FROM \"FileAttachments\" WHERE \"FileAttachmentID\" = " + id));
 			Assert.Equal(3, AuditTrailTests.EntriesOf(files.TransactionID, "admin"));
 
+			files.MoveNext();
+			int kept = Convert.ToInt32(files.DataRow["FileAttachmentID"]);
 			TestDatabase.LogInNewUser(0);
+			Assert.Throws<TrainingRecordAccessDeniedException>(() => FileAttachments.DeleteFile(kept));
+			Assert.True(SchemaVersion.SqlCommandReturnsResults("SELECT * FROM \"FileAttachments\" WHERE \"FileAttachmentID\" = " + kept));
 			files.AddNew();
 			files.FileData = new byte[] { 4 };
 			Assert.Throws<TrainingRecordAccessDeniedException>(() => files.Save());

@@ -75,6 +75,7 @@ namespace TelreRo.TrainingManager.BLL
 		{
 			Authorization.CheckModifyPriviliges();
 			int transactionID = AuditTrailLog.UniqueID;
+			int deletedTransactionID = transactionID;
 			if (this.DataRow.RowState != DataRowState.Deleted)
 			{
 				this.Rewind();
@@ -93,13 +94,17 @@ namespace TelreRo.TrainingManager.BLL
 						this.TransactionID = transactionID;
 						break;
 					case DataRowState.Deleted:
-						transactionID = Convert.ToInt32(this.DataRow["TransactionID", DataRowVersion.Original]);
+						deletedTransactionID = Convert.ToInt32(this.DataRow["TransactionID", DataRowVersion.Original]);
 						break;
 				}
 			}
 			while (this.MoveNext());
 			base.Save();
 			AuditTrailLog.UpdateLogEntryWithUserDetails(transactionID, this.AuditSource);
+			if (deletedTransactionID != transactionID)
+			{
+				AuditTrailLog.UpdateLogEntryWithUserDetails(deletedTransactionID, this.AuditSource);
+			}
 			if (!BatchUpdateInProgress)
 			{
 				RaiseCourseSavedEvent();

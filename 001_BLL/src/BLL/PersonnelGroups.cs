@@ -120,6 +120,7 @@ namespace TelreRo.TrainingManager.BLL
             }
             
             int logID = AuditTrailLog.UniqueID;
+            int deletedLogID = logID;
 			
 			// keep track of any deleted personnel groups so
 			// that any open personnel views can update
@@ -148,7 +149,7 @@ namespace TelreRo.TrainingManager.BLL
 					case DataRowState.Deleted:
 						// Get original txid of the row, not
 						// the current txid
-						logID = Convert.ToInt32(
+						deletedLogID = Convert.ToInt32(
 							this.DataRow["TransactionID", DataRowVersion.Original]);
 
 						int personnelGroupID = Convert.ToInt32(
@@ -198,6 +199,10 @@ namespace TelreRo.TrainingManager.BLL
 			
 			base.Save();
 			AuditTrailLog.UpdateLogEntryWithUserDetails(logID, this.AuditSource);
+			if (deletedLogID != logID)
+			{
+				AuditTrailLog.UpdateLogEntryWithUserDetails(deletedLogID, this.AuditSource);
+			}
 
 			// If we saved any personnel groups, notify other listening forms
 			if (PersonnelGroupSaved != null)

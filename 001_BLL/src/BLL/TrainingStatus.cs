@@ -29,8 +29,9 @@ namespace TelreRo.TrainingManager.BLL
 		}
 
 		/// <summary>
-		/// Returns "Overdue" when the expiration date has passed, "Current" when the
-		/// person has trained or been exempted, and "Not Trained" otherwise.
+		/// Returns "Overdue" when the expiration date has passed or, for a version requirement,
+		/// the person's trained and exempt versions are older than the required one, "Current"
+		/// when the person has trained or been exempted, and "Not Trained" otherwise.
 		/// </summary>
 		public static string GetStatus(int requirementType, int requirementUnit, int requirementValue,
 			int requiredCourseVersion, int maxTrainedCourseVersion, DateTime maxTrainedCompletionDate,
@@ -44,6 +45,11 @@ namespace TelreRo.TrainingManager.BLL
 			if (maxTrainedCourseVersion >= 0 || exemptVersion >= 0
 				|| maxTrainedCompletionDate != DateTime.MinValue || exemptDate != DateTime.MinValue)
 			{
+				if (requirementType == RequirementType.RecertificationVersion
+					&& maxTrainedCourseVersion < requiredCourseVersion && exemptVersion < requiredCourseVersion)
+				{
+					return "Overdue";
+				}
 				return "Current";
 			}
 

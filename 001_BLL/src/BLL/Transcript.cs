@@ -36,6 +36,7 @@ namespace TelreRo.TrainingManager.BLL
 		public void SaveWithoutAuthorizationCheck()
 		{
 			int transactionID = AuditTrailLog.UniqueID;
+			int deletedTransactionID = transactionID;
 			if (this.DataRow.RowState != DataRowState.Deleted)
 			{
 				this.Rewind();
@@ -50,16 +51,21 @@ namespace TelreRo.TrainingManager.BLL
 						this.TransactionID = transactionID;
 						break;
 					case DataRowState.Modified:
+						this.DateUpdated = DateTime.UtcNow;
 						this.TransactionID = transactionID;
 						break;
 					case DataRowState.Deleted:
-						transactionID = Convert.ToInt32(this.DataRow["TransactionID", DataRowVersion.Original]);
+						deletedTransactionID = Convert.ToInt32(this.DataRow["TransactionID", DataRowVersion.Original]);
 						break;
 				}
 			}
 			while (this.MoveNext());
 			base.Save();
 			AuditTrailLog.UpdateLogEntryWithUserDetails(transactionID, "Data Entry");
+			if (deletedTransactionID != transactionID)
+			{
+				AuditTrailLog.UpdateLogEntryWithUserDetails(deletedTransactionID, "Data Entry");
+			}
 		}
 	}
 }

@@ -20,6 +20,7 @@ namespace TelreRo.TrainingManager.BLL
         public override void Save()
         {
             int auditTrailTransactionID = AuditTrailLog.UniqueID;
+            int deletedTransactionID = auditTrailTransactionID;
             if (this.DataRow.RowState != DataRowState.Deleted)
             {
                 this.Rewind();
@@ -36,7 +37,7 @@ namespace TelreRo.TrainingManager.BLL
                         this.TransactionID = auditTrailTransactionID;
                         break;
                     case DataRowState.Deleted:
-                        auditTrailTransactionID = Convert.ToInt32(DataRow["TransactionID",
+                        deletedTransactionID = Convert.ToInt32(DataRow["TransactionID",
                             DataRowVersion.Original]);
                         break;
                 }
@@ -44,6 +45,8 @@ namespace TelreRo.TrainingManager.BLL
             while (this.MoveNext());
             base.Save();
             AuditTrailLog.UpdateLogEntryWithUserDetails(auditTrailTransactionID, "Data Entry");
+            if (deletedTransactionID != auditTrailTransactionID)
+                AuditTrailLog.UpdateLogEntryWithUserDetails(deletedTransactionID, "Data Entry");
 
             if (SystemRoleChanged != null)
                 SystemRoleChanged(this, null);

@@ -548,9 +548,9 @@ namespace TelreRo.TrainingManager.BLL
             }
 
             CourseCategory category = new CourseCategory();
+            courseCategoryHashTable = new Hashtable();
             if (category.LoadAll())
             {
-                courseCategoryHashTable = new Hashtable();
                 do
                 {
                     int id = category.CourseCategoryID;
@@ -622,7 +622,7 @@ namespace TelreRo.TrainingManager.BLL
             tempCourses.Query.AddResultColumn("DefaultTrainer_ID");
             tempCourses.Query.Load();
 
-            if (personnel.Query.Load())
+            if (tempCourses.RowCount > 0)
             {
                 coursesHashTable = new Hashtable();
                 do
@@ -636,6 +636,7 @@ namespace TelreRo.TrainingManager.BLL
                 }
                 while (tempCourses.MoveNext());
             }
+            this.Rewind();
             do
             {
                 this.DataRow["DefaultTrainer"] = "[None]";

@@ -62,9 +62,9 @@ namespace TelreRo.TrainingManager.BLL
             {
                 s.LoadFromRawSql(source);
             }
-            catch
+            catch (Exception err)
             {
-                throw new Exception("Direct database lookup failed for LookUpValue.");
+                throw new Exception("Direct database lookup failed for LookUpValue. " + err.Message);
             }
 
             if (s.RowCount == 0)

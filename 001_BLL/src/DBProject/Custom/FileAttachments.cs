@@ -163,6 +163,7 @@ namespace TelreRo.TrainingManager.BLL
         /// <returns>The number of records that were affected by the delete</returns>
         public static int DeleteFile(int FileAttachmentID)
         {
+            Authorization.CheckModifyPriviliges();
             int rows = -1;
             int transactionID = -1;
             // Get the transaction ID of the file to be deleted

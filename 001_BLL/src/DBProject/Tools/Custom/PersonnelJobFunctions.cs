@@ -19,6 +19,7 @@ namespace TelreRo.TrainingManager.BLL
             if (this.DataRow == null)
                 return;
             int transactionID = AuditTrailLog.UniqueID;
+            int deletedTransactionID = transactionID;
 
             if (this.DataRow.RowState != DataRowState.Deleted)
                 this.Rewind();
@@ -33,7 +34,7 @@ namespace TelreRo.TrainingManager.BLL
                         this.TransactionID = transactionID;
                         break;
                     case DataRowState.Deleted:
-                        transactionID = Convert.ToInt32(this.DataRow["TransactionID", DataRowVersion.Original]);
+                        deletedTransactionID = Convert.ToInt32(this.DataRow["TransactionID", DataRowVersion.Original]);
                         break;
                 }
             } while (this.MoveNext());
@@ -54,6 +55,8 @@ namespace TelreRo.TrainingManager.BLL
                 }
             }
             AuditTrailLog.UpdateLogEntryWithUserDetails(transactionID, this.AuditSource);
+            if (deletedTransactionID != transactionID)
+                AuditTrailLog.UpdateLogEntryWithUserDetails(deletedTransactionID, this.AuditSource);
         }
 
         /// <summary>

@@ -296,6 +296,7 @@ namespace TelreRo.TrainingManager.BLL
 						if((sourceTitleColumn != -1) && recordDoesNotExist) 
 						{
 							// no wildcards are allowed
+							((Courses) this.BusinessEntity).Where.WhereClauseReset();
 							((Courses) this.BusinessEntity).Where.CourseTitle.Value = CsvFile[sourceTitleColumn].ToString().Trim();
 							((Courses) this.BusinessEntity).Where.CourseTitle.Operator = MyGeneration.dOOdads.WhereParameter.Operand.Equal;							
 							((Courses) this.BusinessEntity).Query.Load();

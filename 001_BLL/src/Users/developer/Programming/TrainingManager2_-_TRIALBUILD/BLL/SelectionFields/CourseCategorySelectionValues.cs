@@ -40,6 +40,9 @@ namespace TelreRo.TrainingManager.BLL.SelectionFields
 
 			this.addColumn("HIERARCHY");			
 			this.Rewind();
+			if(this.RowCount == 0) {
+				return;
+			}
 			
 			do
 			{	
