@@ -103,8 +103,7 @@ namespace TelreRo.TrainingManager.BLL
                 //create an instance of the Random object, by specifying an integer seed value
                 Random r = new Random(int.Parse(Guid.NewGuid().ToString().Substring(0, 8), NumberStyles.HexNumber));
                 //call the Next method to obtain the next 'random' number
-                int num = r.Next(0, int.MaxValue);
-                return num;
+                return r.Next(0, int.MaxValue);
             }
         }
 

@@ -1,8 +1,3 @@
-#region using
-
-
-#endregion
-
 namespace TelreRo.TrainingManager.BLL
 {
     public class CourseGridView : DAL._COURSEGRIDVIEW

@@ -107,7 +107,7 @@ namespace TelreRo.TrainingManager.BLL
 
 						try
 						{
-							int lookupItemID = SchemaVersion.CaseInsensitiveLookupValue(fi.SourceTable, fi.SourceDisplayField, fieldValue, fi.SourceValueField);
+							SchemaVersion.CaseInsensitiveLookupValue(fi.SourceTable, fi.SourceDisplayField, fieldValue, fi.SourceValueField);
 						}
 						catch(MissingLookUpException)
 						{

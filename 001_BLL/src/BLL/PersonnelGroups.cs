@@ -128,7 +128,7 @@ namespace TelreRo.TrainingManager.BLL
 
 			// If row marked as deleted, we must rewind through original version
 			// of data to get its primary key for audit logging
-			if (this.DataRow.RowState == DataRowState.Deleted == false)
+			if (this.DataRow.RowState != DataRowState.Deleted)
 			{
 				this.Rewind();
 			}

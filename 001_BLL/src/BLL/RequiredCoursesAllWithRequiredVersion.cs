@@ -345,8 +345,7 @@ namespace TelreRo.TrainingManager.BLL
                         courseDocumentVersionHashTable.Add
                             (tempKey, courseDocumentVersions.COURSEDOCVERSION);
 
-                        if (!courseDocumentVersions.IsColumnNull
-                            ("ExpirationDate".ToUpper(System.Globalization.CultureInfo.InvariantCulture)))
+                        if (!courseDocumentVersions.IsColumnNull("EXPIRATIONDATE"))
                         {
                             versionExpirationHashTable.Add
                                 (tempKey, courseDocumentVersions.EXPIRATIONDATE);
@@ -553,9 +552,7 @@ namespace TelreRo.TrainingManager.BLL
             {
                 do
                 {
-                    int id = category.CourseCategoryID;
-                    string name = category.CourseCategoryName;
-                    this.courseCategoryHashTable.Add(id, name);
+                    this.courseCategoryHashTable.Add(category.CourseCategoryID, category.CourseCategoryName);
                 }
                 while (category.MoveNext());
             }
@@ -600,8 +597,6 @@ namespace TelreRo.TrainingManager.BLL
                 this.DefaultView.Table.Columns.Add("DefaultTrainer");
             }
 
-            int PersonnelID;
-
             PersonnelDataView personnel = new PersonnelDataView();
             personnel.Query.AddResultColumn("PERSONNELID");
             personnel.Query.AddResultColumn("DISPLAYNAMEANDNUMBER");
@@ -610,9 +605,7 @@ namespace TelreRo.TrainingManager.BLL
                 personnelHashTable = new Hashtable();
                 do
                 {
-                    PersonnelID = personnel.PERSONNELID;
-                    string DisplayNameAndNumber = personnel.DISPLAYNAMEANDNUMBER;
-                    this.personnelHashTable.Add(PersonnelID, DisplayNameAndNumber);
+                    this.personnelHashTable.Add(personnel.PERSONNELID, personnel.DISPLAYNAMEANDNUMBER);
                 }
                 while (personnel.MoveNext());
             }
@@ -629,9 +622,7 @@ namespace TelreRo.TrainingManager.BLL
                 {
                     if (!tempCourses.IsColumnNull("DefaultTrainer_ID"))
                     {
-                        PersonnelID = tempCourses.CourseID; //assigned PersonnelID as the courseID
-                        int DefaultTrainerID = tempCourses.DefaultTrainer_ID;
-                        this.coursesHashTable.Add(PersonnelID, DefaultTrainerID);
+                        this.coursesHashTable.Add(tempCourses.CourseID, tempCourses.DefaultTrainer_ID);
                     }
                 }
                 while (tempCourses.MoveNext());

@@ -198,8 +198,7 @@ namespace TelreRo.TrainingManager.BLL
             //how much time do they differ by...
             TimeSpan difference = now - dbTime;
             //convert to hours and round to the nearest whole number.
-            double hours = Math.Round(difference.TotalDays * 24 );
-            return hours;
+            return Math.Round(difference.TotalDays * 24 );
         }
 
         #endregion

@@ -44,8 +44,8 @@ namespace TelreRo.TrainingManager.BLL.DataUpdates
             try{
                 float wholehours = System.TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now).Hours;
                 string sql = "UPDATE " + TableName + " SET \"DateCreated\" = \"DateCreated\" - " +
-                 ((float)wholehours / 24).ToString(CultureInfo.InvariantCulture) + ", \"DateUpdated\" = \"DateUpdated\" - " +
-                 ((float)wholehours / 24).ToString(CultureInfo.InvariantCulture);
+                 (wholehours / 24).ToString(CultureInfo.InvariantCulture) + ", \"DateUpdated\" = \"DateUpdated\" - " +
+                 (wholehours / 24).ToString(CultureInfo.InvariantCulture);
             
                 SchemaVersion.RunSqlCommand(sql);
             }
@@ -61,7 +61,7 @@ namespace TelreRo.TrainingManager.BLL.DataUpdates
             {
             float wholehours = System.TimeZone.CurrentTimeZone.GetUtcOffset(System.DateTime.Now).Hours;
             string sql = "UPDATE AUDITTRAILLOG SET AUDITTIMESTAMP = AUDITTIMESTAMP - "
-                + ((float)wholehours / 24).ToString(CultureInfo.InvariantCulture) + " WHERE \"ACTION\" = 'Turn ON'";
+                + (wholehours / 24).ToString(CultureInfo.InvariantCulture) + " WHERE \"ACTION\" = 'Turn ON'";
             SchemaVersion.RunSqlCommand(sql);
             }
             catch (ApplicationException)

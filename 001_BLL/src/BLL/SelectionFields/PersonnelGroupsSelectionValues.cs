@@ -60,7 +60,7 @@ namespace TelreRo.TrainingManager.BLL.SelectionFields
         private void addHierarchyColumn()
         {
             dataView = new DataView(this.DefaultView.Table.Copy());
-            addColumn(TelreRo.TrainingManager.BLL.SelectionFields.PersonnelGroupsSelectionValues.ColumnNames.Hierarchy);
+            addColumn(ColumnNames.Hierarchy);
             this.Rewind();
             do
             {
@@ -93,7 +93,7 @@ namespace TelreRo.TrainingManager.BLL.SelectionFields
             dataView.RowFilter = ColumnNames.PersonnelGroupID + " = " + ParentGroupID;
             if (dataView.Count > 0)
             {
-                hierarchy = dataView[0]["PERSONNELGROUPNAME"] + " >> " + GroupName.TrimStart((char[])null);
+                hierarchy = dataView[0]["PERSONNELGROUPNAME"] + " >> " + GroupName.TrimStart();
 
                 if (dataView[0][ColumnNames.ParentID] != DBNull.Value)
                 {
