@@ -124,7 +124,7 @@ namespace TelreRo.TrainingManager.BLL
 		private void setDefaultValues()
 		{
 			((Courses) this.BusinessEntity).AutoBarcode = ((Courses) this.BusinessEntity).IsColumnNull("CourseNumber");
-			((Courses) this.BusinessEntity).Status_ID = 15;			
+			((Courses) this.BusinessEntity).Status_ID = Courses.Status.Active;			
 		}
 
 		/// <summary>

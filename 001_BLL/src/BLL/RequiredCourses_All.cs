@@ -42,7 +42,7 @@ namespace TelreRo.TrainingManager.BLL
 			
 			if(ActiveCoursesOnly)
 			{
-				this.Filter = "Status_ID = " + 15;
+				this.Filter = "Status_ID = " + Courses.Status.Active;
 			}
 		}
 

@@ -46,7 +46,7 @@ namespace TelreRo.TrainingManager.BLL.SelectionFields
 					= string.Format("'[Inactive] '+{0}", "IsNull(CourseTitle, '')");
 
 				// status 16 is inactive
-				titleColumn.Expression = "iif(Status_ID = " + 16
+				titleColumn.Expression = "iif(Status_ID = " + Courses.Status.Inactive
 					+ "," + inactiveTitleColumnExpression
 					+ "," + titleColumnExpression
 					+ ")";
@@ -66,7 +66,7 @@ namespace TelreRo.TrainingManager.BLL.SelectionFields
 					= string.Format("'[Inactive] '+{0}", "IsNull(CourseTitleAndNumber, '')");
 
 				// status 16 is inactive
-				titleColumn.Expression = "iif(Status_ID = " + 16
+				titleColumn.Expression = "iif(Status_ID = " + Courses.Status.Inactive
 					+ "," + inactiveTitleColumnExpression
 					+ "," + titleColumnExpression
 					+ ")";
@@ -81,7 +81,7 @@ namespace TelreRo.TrainingManager.BLL.SelectionFields
 				sortColumn.ColumnName = CustomColumnNames.SortColumn;
 				// status 15 is active
 				sortColumn.Expression = "iif(IsNull([CourseID],-1) < 0,"
-					+ "0, iif(Status_ID = " + 15 + ", 2, 3))";
+					+ "0, iif(Status_ID = " + Courses.Status.Active + ", 2, 3))";
 				this.DefaultView.Table.Columns.Add(sortColumn);
 			}
 		}

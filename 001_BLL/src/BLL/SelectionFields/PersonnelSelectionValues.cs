@@ -176,7 +176,7 @@ namespace TelreRo.TrainingManager.BLL.SelectionFields
           break;
         case PersonnelScope.Active:
           sql = getSQL(PersonnelScope.All);
-          sql += @" where ""Personnel"".""Status_ID"" = 5";
+          sql += @" where ""Personnel"".""Status_ID"" = " + (int)PersonnelStatus.Active;
           break;
         case PersonnelScope.ActiveSupervisors:
           sql = getSQL(PersonnelScope.Active);
